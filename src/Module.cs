@@ -6,6 +6,9 @@ internal class Module
 {
     static Dictionary<string, Assembly> assemblies = new Dictionary<string, Assembly>();
 
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void Register() { AppDomain.CurrentDomain.AssemblyResolve += OnResolveAssembly; }
+
     /// <summary>
     /// Loads an assembly from an embedded resource named after the requested simple name. Each
     /// loaded assembly is cached, so a repeated request returns the same instance instead of
@@ -35,3 +38,5 @@ internal class Module
         return null;
     }
 }
+
+namespace System.Runtime.CompilerServices { class ModuleInitializerAttribute : Attribute { } }
