@@ -123,8 +123,9 @@ namespace arDashboardViewer.Tests
             var boxes = new List<string>();
             WithModals(() => Field<ToolStripStatusLabel>("toolStripStatusLabel_open").PerformClick(), dialog =>
             {
-                boxes.AddRange(Descendants(dialog).OfType<ComboBox>().Select(box => box.Text));
-                Descendants(dialog).OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                var combos = Descendants(dialog).OfType<ComboBox>().ToList();
+                boxes.AddRange(combos.Select(box => box.Text));
+                combos.First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
                 ((IButtonControl)dialog.AcceptButton).PerformClick();
             });
             Assert.Contains("Arquivos Dashboard", boxes);
