@@ -81,7 +81,7 @@ namespace dexDashboardViewer
             timerStartInfo.Enabled = false;
             // CodeBase is a URI, so it is converted to a local path before taking its directory.
             Uri uri = new Uri(Assembly.GetEntryAssembly().GetName().CodeBase);
-            string sPath = new FileInfo(uri.AbsolutePath).Directory.FullName;
+            string sPath = new FileInfo(uri.LocalPath).Directory.FullName;
             // Guarantees a trailing separator so a file name can be appended directly.
             if (!(sPath.EndsWith(Path.DirectorySeparatorChar.ToString())
                 || sPath.EndsWith(Path.AltDirectorySeparatorChar.ToString())))
@@ -174,7 +174,14 @@ namespace dexDashboardViewer
         {
             bool loaded = false;
             status = "Lendo " + sFileName;
-            byte[] ySdr = File.ReadAllBytes(sFileName);
+            byte[] ySdr;
+            try { ySdr = File.ReadAllBytes(sFileName); }
+            catch (Exception ex)
+            {
+                status = "";
+                MessageBox.Show("Não foi possível carregar o Dashboard " + sFileName + "\n\n" + ex.Message, "Carregar Dashboard", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return false;
+            }
             // Lets the "Lendo" status repaint before the load blocks the UI thread.
             Application.DoEvents();
             activeDashboardName = sFileName;
@@ -207,10 +214,13 @@ namespace dexDashboardViewer
                 panelInfo.Tag = 6;
             }
             timerDisplay.Enabled = true;
-            // Layout is suspended only when no load is running. The flag records whether the
-            // matching ResumeLayout is still owed.
-            dashboardSuspended = !loadingDashboard;
-            if (dashboardSuspended) mainDashboardViewer.SuspendLayout();
+            // Layout is suspended only when no load is running and no ResumeLayout is owed yet. The
+            // flag records whether the matching ResumeLayout is still owed.
+            if (!dashboardSuspended && !loadingDashboard)
+            {
+                dashboardSuspended = true;
+                mainDashboardViewer.SuspendLayout();
+            }
         }
         void toolStripStatusLabel_open_Click(object sender, EventArgs e)
         {

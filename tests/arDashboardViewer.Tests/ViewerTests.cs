@@ -172,6 +172,14 @@ namespace arDashboardViewer.Tests
             Pump(() => !Field<Timer>("timerDisplay").Enabled);
             Assert.Equal(0, panel.Height);
             Assert.False(panel.Visible);
+            // A second click while the panel still slides: the viewer's layout is resumed all the same.
+            info.PerformClick();
+            info.PerformClick();
+            Pump(() => !Field<Timer>("timerDisplay").Enabled);
+            bool laidOut = false;
+            Viewer.Layout += (s, e) => laidOut = true;
+            Viewer.PerformLayout();
+            Assert.True(laidOut);
         }
 
         [Fact]
@@ -190,7 +198,12 @@ namespace arDashboardViewer.Tests
         {
             string portFile = Path.Combine(Path.GetTempPath(), "ArDashBoard.port");
             File.Delete(portFile);
-            Process viewer = Start(Exe);
+            // Installed in a folder whose path has a space, with the library beside the exe.
+            string folder = Path.Combine(Path.GetTempPath(), "Dashboard " + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            foreach (string file in new[] { Exe, Path.Combine(Path.GetDirectoryName(Exe), "Daldelor.Interproc.dll") })
+                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+            Process viewer = Start(Path.Combine(folder, "arDashboardViewer.exe"));
             try
             {
                 Pump(() => File.Exists(portFile) && File.ReadAllText(portFile).Length > 0);
@@ -215,6 +228,7 @@ namespace arDashboardViewer.Tests
             finally
             {
                 viewer.Kill();
+                Directory.Delete(folder, true);
             }
         }
     }
