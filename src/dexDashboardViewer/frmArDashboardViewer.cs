@@ -89,7 +89,7 @@ namespace dexDashboardViewer
             // A command-line file takes priority. The message channel opens only when no file was
             // given and the library sits beside the executable.
             if (!string.IsNullOrEmpty(loadFileName))
-                loadDashboardFormFile(loadFileName);
+                loadDashboardFromFile(loadFileName);
             else if (File.Exists(sPath + "Daldelor.Interproc.dll"))
             {
                 arInterProc = new InterProc("ArDashBoard", onArMessage);
@@ -164,13 +164,13 @@ namespace dexDashboardViewer
             msLater = null;
             return loaded;
         }
-        bool loadDashboardFormBytes(byte[] yXml)
+        bool loadDashboardFromBytes(byte[] yXml)
         {
             bool loaded = false;
             using (MemoryStream ms = new MemoryStream(yXml)) loaded = loadDashboardStream(ms);
             return loaded;
         }
-        bool loadDashboardFormFile(string sFileName)
+        bool loadDashboardFromFile(string sFileName)
         {
             bool loaded = false;
             status = "Lendo " + sFileName;
@@ -185,7 +185,7 @@ namespace dexDashboardViewer
             // Lets the "Lendo" status repaint before the load blocks the UI thread.
             Application.DoEvents();
             activeDashboardName = sFileName;
-            loaded = loadDashboardFormBytes(ySdr);
+            loaded = loadDashboardFromBytes(ySdr);
             return loaded;
         }
 
@@ -226,7 +226,7 @@ namespace dexDashboardViewer
         {
             openFileDialog.FileName = activeDashboardName;
             if (openFileDialog.ShowDialog() == DialogResult.OK)
-                loadDashboardFormFile(openFileDialog.FileName);
+                loadDashboardFromFile(openFileDialog.FileName);
         }
         void mainDashboardViewer_DashboardChanged(object sender, EventArgs e)
         {

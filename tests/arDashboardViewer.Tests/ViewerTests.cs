@@ -36,7 +36,7 @@ namespace arDashboardViewer.Tests
         T Field<T>(string name) => (T)typeof(frmArDashboardViewer).GetField(name, Private).GetValue(form);
         string Status => Field<ToolStripStatusLabel>("toolStripStatusLabel_left").Text;
         DevExpress.DashboardWin.DashboardViewer Viewer => Field<DevExpress.DashboardWin.DashboardViewer>("mainDashboardViewer");
-        void LoadFile(string path) => typeof(frmArDashboardViewer).GetMethod("loadDashboardFormFile", Private).Invoke(form, new object[] { path });
+        void LoadFile(string path) => typeof(frmArDashboardViewer).GetMethod("loadDashboardFromFile", Private).Invoke(form, new object[] { path });
 
         static void Pump(Func<bool> done)
         {
