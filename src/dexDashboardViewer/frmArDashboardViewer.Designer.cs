@@ -154,7 +154,7 @@ namespace dexDashboardViewer
             // timerDashboardLoaded
             // 
             this.timerDashboardLoaded.Interval = 800;
-            this.timerDashboardLoaded.Tick += new System.EventHandler(this.timerReady_Tick);
+            this.timerDashboardLoaded.Tick += new System.EventHandler(this.timerDashboardLoaded_Tick);
             // 
             // openFileDialog
             // 

@@ -102,7 +102,7 @@ namespace dexDashboardViewer
             timerLoad.Enabled = false;
             loadDashboardLater();
         }
-        void timerReady_Tick(object sender, EventArgs e)
+        void timerDashboardLoaded_Tick(object sender, EventArgs e)
         {
             // Runs once after each DashboardChanged, delayed, to leave the loading state and show
             // the dashboard name.
