@@ -174,8 +174,8 @@ namespace dexDashboardViewer
         {
             bool loaded = false;
             status = "Lendo " + sFileName;
-            byte[] ySdr;
-            try { ySdr = File.ReadAllBytes(sFileName); }
+            byte[] yXml;
+            try { yXml = File.ReadAllBytes(sFileName); }
             catch (Exception ex)
             {
                 status = "";
@@ -185,7 +185,7 @@ namespace dexDashboardViewer
             // Lets the "Lendo" status repaint before the load blocks the UI thread.
             Application.DoEvents();
             activeDashboardName = sFileName;
-            loaded = loadDashboardFromBytes(ySdr);
+            loaded = loadDashboardFromBytes(yXml);
             return loaded;
         }
 
@@ -196,9 +196,9 @@ namespace dexDashboardViewer
         void setFormFont(string sFontFamily, float fFontSize)
         {
             // Example: an 8.25 pt form font gives 14.85 pt in the about panel.
-            float a = fFontSize * 1.8f;
-            panelInfo.Font = new Font(sFontFamily, a, FontStyle.Regular);
-            linkLabelDaldelor.Font = new Font(sFontFamily, a, FontStyle.Bold);
+            float fInfoFontSize = fFontSize * 1.8f;
+            panelInfo.Font = new Font(sFontFamily, fInfoFontSize, FontStyle.Regular);
+            linkLabelDaldelor.Font = new Font(sFontFamily, fInfoFontSize, FontStyle.Bold);
             // The link's width depends on the new font, so the version label is placed after it is
             // resized.
             label_info.Left = linkLabelDaldelor.Bounds.Right;
