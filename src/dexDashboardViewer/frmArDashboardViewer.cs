@@ -166,13 +166,10 @@ namespace dexDashboardViewer
         }
         bool loadDashboardFromBytes(byte[] yXml)
         {
-            bool loaded = false;
-            using (MemoryStream ms = new MemoryStream(yXml)) loaded = loadDashboardStream(ms);
-            return loaded;
+            using (MemoryStream ms = new MemoryStream(yXml)) return loadDashboardStream(ms);
         }
         bool loadDashboardFromFile(string sFileName)
         {
-            bool loaded = false;
             status = "Lendo " + sFileName;
             byte[] yXml;
             try { yXml = File.ReadAllBytes(sFileName); }
@@ -185,8 +182,7 @@ namespace dexDashboardViewer
             // Lets the "Lendo" status repaint before the load blocks the UI thread.
             Application.DoEvents();
             activeDashboardName = sFileName;
-            loaded = loadDashboardFromBytes(yXml);
-            return loaded;
+            return loadDashboardFromBytes(yXml);
         }
 
         void linkLabelDaldelor_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
